@@ -300,6 +300,7 @@ namespace bas_dmo1
 			}
 			catch (ADwin.Driver.ADwinSystemException ex)
 			{
+				Timer1.Enabled = false;
 				MessageBox.Show(ex.Message);
 			}
 

@@ -119,6 +119,11 @@ namespace bas_dmo1.Tests
 			Pump(500);
 			Assert.Equal("3", Field<TextBox>("TBmin").Text);
 			Assert.Equal("17", Field<TextBox>("TBmax").Text);
+
+			GoOffline();
+			Pump(500);
+			Assert.Equal(1, messageBoxes);
+			Assert.False(Field<System.Windows.Forms.Timer>("Timer1").Enabled);
 		}
 
 		[Fact]
