@@ -281,8 +281,7 @@ namespace bas_dmo1
 		private void Timer1_Tick(object sender, System.EventArgs e)
 		{
 
-			int max, min;
-			int[] param = new int[81];
+			int[] param;
 			try
 			{
 				// FirstArrayIndex.One is requested so the INDEX_PAR constants can be used as
@@ -292,10 +291,8 @@ namespace bas_dmo1
 				// their last values.
 				if (param[INDEX_PAR_10]==1)
 				{
-					min = param[INDEX_PAR_MIN];
-					max = param[INDEX_PAR_MAX];
-					TBmin.Text= min.ToString();
-					TBmax.Text= max.ToString();
+					TBmin.Text= param[INDEX_PAR_MIN].ToString();
+					TBmax.Text= param[INDEX_PAR_MAX].ToString();
 				}
 			}
 			catch (ADwin.Driver.ADwinSystemException ex)
